@@ -23,8 +23,9 @@ namespace ZitateDienstV3
         {
             List<string> zitate = new List<string>();
             // Reads the machine-level temp variable, not the user's, so the input and output
-            // folder is the same whatever account the service runs as.
-            string zitatePfad = Path.Combine(Environment.GetEnvironmentVariable("temp", EnvironmentVariableTarget.Machine),
+            // folder is the same whatever account the service runs as; where the host has no
+            // machine environment (Mono off Windows), the system temp folder (TMPDIR) is used.
+            string zitatePfad = Path.Combine(Environment.GetEnvironmentVariable("temp", EnvironmentVariableTarget.Machine) ?? Path.GetTempPath(),
                                             "Zitate.txt");
 
             try
@@ -87,7 +88,7 @@ namespace ZitateDienstV3
 
                     // The file name has second resolution, e.g. qod_05032024_143007.txt, so each
                     // tick creates a new file instead of overwriting.
-                    qodPfad = Path.Combine(Environment.GetEnvironmentVariable("temp", EnvironmentVariableTarget.Machine),
+                    qodPfad = Path.Combine(Environment.GetEnvironmentVariable("temp", EnvironmentVariableTarget.Machine) ?? Path.GetTempPath(),
                                             "qod_" + DateTime.Now.ToString("ddMMyyyy_HHmmss") + ".txt");
 
                     using (StreamWriter sw = new StreamWriter(qodPfad))
