@@ -55,6 +55,12 @@ namespace ZitateDienstV3
                 // empty list for this reason; lines read before the failure are kept.
                 zitate.Add("Ohne Moos nichts loos");
             }
+
+            //leere Datei oder nur "*"-Zeilen: ebenfalls das Ersatzzitat verwenden
+            if (zitate.Count == 0)
+            {
+                zitate.Add("Ohne Moos nichts loos");
+            }
             return zitate;
         }
 
