@@ -1,4 +1,3 @@
-using ZitateDienstV3;
 using NLog;
 using System.ComponentModel;
 using System.ServiceProcess;
